@@ -171,6 +171,19 @@ namespace GarreTix.CoolControls.Tests
         }
 
         [Fact]
+        public void DefaultSecondSortOfAColumnIsDescending()
+        {
+            var page = new WebPage(Default);
+            page.PostBack("CoolGridView1", "Sort$Name");
+            page.PostBack("CoolGridView1", "Sort$Name");
+            Assert.Equal(new[] { "Name 94", "Name 93", "Name 92", "Name 91", "Name 90", "Name 9", "Name 89", "Name 88", "Name 87", "Name 86" },
+                page.Column("CoolGridView1", 1));
+
+            page.PostBack("CoolGridView1", "Sort$ID");
+            Assert.Equal(Enumerable.Range(0, 10).Select(n => n.ToString()), page.Column("CoolGridView1", 0));
+        }
+
+        [Fact]
         public void DefaultTestButtonKeepsTheRowsInTheUpdatePanel()
         {
             var page = new WebPage(Default);
