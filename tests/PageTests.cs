@@ -112,8 +112,6 @@ namespace GarreTix.CoolControls.Tests
         public const string EvalCoolGrid = "http://127.0.0.1:8001/EvalCoolGrid.aspx";
         public const string Default = "http://127.0.0.1:8002/_Default.aspx";
 
-        static readonly string[] FirstPage = Enumerable.Range(0, 10).Select(n => "Name " + n).ToArray();
-
         /// <summary>
         /// Opens _Default with the cached table back in ID order, whatever an earlier sort left it in.
         /// </summary>
@@ -141,7 +139,7 @@ namespace GarreTix.CoolControls.Tests
         {
             var page = OpenDefaultInIdOrder();
 
-            Assert.Equal(FirstPage, page.Column("CoolGridView1", 1));
+            Assert.Equal(Enumerable.Range(0, 10).Select(n => "Name " + n), page.Column("CoolGridView1", 1));
             Assert.Contains("Page$10", page.Html);
         }
 
