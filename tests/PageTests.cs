@@ -112,15 +112,6 @@ namespace GarreTix.CoolControls.Tests
         public const string EvalCoolGrid = "http://127.0.0.1:8001/EvalCoolGrid.aspx";
         public const string Default = "http://127.0.0.1:8002/_Default.aspx";
 
-        /// <summary>
-        /// Opens _Default with the cached table back in ID order, whatever an earlier sort left it in.
-        /// </summary>
-        static WebPage OpenDefaultInIdOrder()
-        {
-            new WebPage(Default).PostBack("CoolGridView1", "Sort$ID");
-            return new WebPage(Default);
-        }
-
         [Fact]
         public void EvalCoolGridShowsBothGridsAlsoAfterAPostBack()
         {
@@ -137,7 +128,8 @@ namespace GarreTix.CoolControls.Tests
         [Fact]
         public void DefaultFirstLoadShowsTheFirstTenRowsAndThePager()
         {
-            var page = OpenDefaultInIdOrder();
+            new WebPage(Default).PostBack("CoolGridView1", "Sort$Name");
+            var page = new WebPage(Default);
 
             Assert.Equal(Enumerable.Range(0, 10).Select(n => "Name " + n), page.Column("CoolGridView1", 1));
             Assert.Contains("Page$10", page.Html);
@@ -148,7 +140,7 @@ namespace GarreTix.CoolControls.Tests
         [InlineData(true)]
         public void DefaultPagingShowsTheRowsOfThatPage(bool updatePanel)
         {
-            var page = OpenDefaultInIdOrder();
+            var page = new WebPage(Default);
             page.PostBack("CoolGridView1", "Page$3", updatePanel);
 
             Assert.Equal(Enumerable.Range(20, 10).Select(n => n.ToString()), page.Column("CoolGridView1", 0));
@@ -160,6 +152,9 @@ namespace GarreTix.CoolControls.Tests
             var page = new WebPage(Default);
             page.PostBack("CoolGridView1", "Sort$Name");
             Assert.Equal(new[] { "Name 0", "Name 1", "Name 10", "Name 11", "Name 12", "Name 13", "Name 14", "Name 15", "Name 16", "Name 17" },
+                page.Column("CoolGridView1", 1));
+            page.PostBack("CoolGridView1", "Page$2");
+            Assert.Equal(new[] { "Name 18", "Name 19", "Name 2", "Name 20", "Name 21", "Name 22", "Name 23", "Name 24", "Name 25", "Name 26" },
                 page.Column("CoolGridView1", 1));
 
             page = new WebPage(Default);

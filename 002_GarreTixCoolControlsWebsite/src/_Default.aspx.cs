@@ -22,6 +22,7 @@ namespace GarreTix.CoolControls.Website
         void CoolGridView1_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             DataTable dt = GetDummyData();
+            dt.DefaultView.Sort = (string)ViewState["Sort"];
             CoolGridView1.DataSource = dt;
             CoolGridView1.PageIndex = e.NewPageIndex;
 
@@ -44,6 +45,7 @@ namespace GarreTix.CoolControls.Website
         {
             DataTable dt = GetDummyData();
             dt.DefaultView.Sort = e.SortExpression + (e.SortDirection == SortDirection.Ascending ? " ASC" : " DESC"); 
+            ViewState["Sort"] = dt.DefaultView.Sort;
             CoolGridView1.DataSource = dt;
 
             CoolGridView1.DataBind();
@@ -72,7 +74,7 @@ namespace GarreTix.CoolControls.Website
                 Cache["DummyData"] = dt;
             }
 
-            return (DataTable)Cache["DummyData"];
+            return ((DataTable)Cache["DummyData"]).Copy();
         }
 
     }
